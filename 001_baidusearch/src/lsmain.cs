@@ -13,6 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using httpclass;
 using System.Text.RegularExpressions;
 using httpclass.model;
