@@ -46,20 +46,27 @@ public class Ui : IDisposable
     }
 
     /// <summary>
-    /// Writes the saved files given (null: none), then starts the program through Main.
+    /// Writes the saved files and pei.txt given (null: none; keep: leave them as the last run left
+    /// them), then starts the program through Main.
     /// </summary>
-    public Ui(string mainBin = null, string nr1Bin = null)
+    public Ui(string mainBin = null, string nr1Bin = null, string pei = null, bool keep = false)
     {
-        if (Directory.Exists(Data)) Directory.Delete(Data, true);
-        Directory.CreateDirectory(Data);
-        if (mainBin != null) File.WriteAllText(Path.Combine(Data, "main.bin"), mainBin);
-        if (nr1Bin != null) File.WriteAllText(Path.Combine(Data, "nr1.bin"), nr1Bin);
+        string peiFile = Path.Combine(Application.StartupPath, "pei.txt");
+        if (!keep)
+        {
+            if (Directory.Exists(Data)) Directory.Delete(Data, true);
+            Directory.CreateDirectory(Data);
+            if (mainBin != null) File.WriteAllText(Path.Combine(Data, "main.bin"), mainBin);
+            if (nr1Bin != null) File.WriteAllText(Path.Combine(Data, "nr1.bin"), nr1Bin);
+            File.Delete(peiFile);
+            if (pei != null) File.WriteAllText(peiFile, pei);
+        }
         httpclass.baidu.maxsj.Clear();
         Thread ui = new Thread(() => typeof(lsmain).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
         ui.SetApartmentState(ApartmentState.STA);
         ui.Start();
         Form = (lsmain)WaitForm(f => f is lsmain && f.Visible);
-        Wait(() => Run(() => Field<Label>("label9").Text == "" && (mainBin == null || Grid.RowCount > 0)));
+        Wait(() => Run(() => Field<ComboBox>("pages").Items.Count == 5 && (mainBin == null && !keep || Grid.RowCount > 0)));
     }
 
     public static void Wait(Func<bool> done, int seconds = 30)
@@ -87,6 +94,11 @@ public class Ui : IDisposable
     public T Run<T>(Func<T> work)
     {
         return (T)Form.Invoke(work);
+    }
+
+    public void Do(Action work)
+    {
+        Form.Invoke(work);
     }
 
     public T Field<T>(string name)

@@ -1093,13 +1093,13 @@ namespace baidusearch
                 foreach (string line in File.ReadLines(path, Encoding.Default))
                 {
                     tempc += 1;
-                    // Duplicates are checked before trimming, so " a" and "a" both pass and both
-                    // store "a". The first empty line is recorded as a key and then skipped, which
-                    // also skips later empty lines.
-                    if (keys.Add(line.Replace("'", "")))
+                    // Duplicates are checked after trimming, so " a" and "a" store "a" once. The
+                    // first blank line is recorded as a key and then skipped, which also skips
+                    // later blank lines.
+                    if (keys.Add(line.Replace("'", "").Trim()))
                     {
 
-                        if (line == "") continue;
+                        if (line.Trim() == "") continue;
 
 
                         CeateTabletj(line.Replace("'", "").Trim(), "");
@@ -1457,6 +1457,7 @@ namespace baidusearch
             foreach (ArrayList kkey in maxlist)
             {
                 misson_count++;
+                listmission = new List<TaskQueues>();
                 for (int i = 0; i < kkey.Count; i++)
                 {
 
@@ -1971,7 +1972,7 @@ namespace baidusearch
                                 if (pc2.Checked)
                                 {
                                     httpclass.paimingmodel aba = httpclass.baidu.maxsj[aa[0].ToString()].getone(2, textBoxX1.Text);
-                                    bb.ItemArray = new object[] { aa[0], aba.url, aba.pm, "无排名"};
+                                    bb.ItemArray = new object[] { aa[0], aba.url, "无排名", aba.pm };
                                 }
                                 else
                                 {
