@@ -38,7 +38,7 @@ public class Ui : IDisposable
         free.Start();
         int port = ((IPEndPoint)free.LocalEndpoint).Port;
         free.Stop();
-        Process server = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root, "stubs", script) + " " + port) { UseShellExecute = false });
+        Process server = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root, "stubs", script) + " " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
         AppDomain.CurrentDomain.DomainUnload += (s, e) => server.Kill();
         Environment.SetEnvironmentVariable(setting, "http://127.0.0.1:" + port);
         Environment.SetEnvironmentVariable(setting + "_TEST", "1");

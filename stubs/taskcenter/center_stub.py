@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stand-in for the cloud task center, on loopback (a server that commands other machines is not
-rebuilt). It issues one session, keeps uploaded tasks and their queues in memory, hands queue
-entries to nodes, stores their results, lists task names and results, and replies to an upload
+rebuilt). It issues one session, keeps uploaded tasks and their queues in memory, hands each queue
+entry to nodes until it has as many results as its executeCount, stores the results, lists task names and results, and replies to an upload
 with 1 (success), 2 (session invalid) or 3 (no points left).
 Usage: center_stub.py PORT
 """
@@ -35,7 +35,6 @@ def hand_out(ask):
     datas = []
     for queue in state['queues']:
         if queue['applicationId'] == ask['applicationId'] and queue['left'] > 0 and len(datas) < 10:
-            queue['left'] -= 1
             datas.append({'taskQueueId': queue['taskQueueId'], 'customDatasStr': queue['customDatasStr']})
     return {'datas': datas}
 
@@ -44,6 +43,7 @@ def result(done):
     queue = next((q for q in state['queues'] if q['taskQueueId'] == done['taskQueueId']), None)
     if queue is None:
         return '0'
+    queue['left'] -= 1
     state['results'].append({'taskQueueId': queue['taskQueueId'], 'taskId': queue['taskId'], 'result': done['result']})
     return '1'
 
