@@ -14,6 +14,16 @@ public class ImportTests
         return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
     }
 
+    /// <summary>
+    /// 批量导入关键词 with the file given, waiting for the label the import ends with.
+    /// </summary>
+    static void Import(Ui ui, string file, int count)
+    {
+        ui.Click("buttonX1_Click");
+        Ui.Answer(file);
+        Ui.Wait(() => ui.Run(() => ui.Field<Label>("label9").Text) == "导入" + count + "个关键词");
+    }
+
     [Fact]
     public void TxtImportDropsDuplicatesBlanksAndSpaces()
     {
@@ -21,9 +31,7 @@ public class ImportTests
         File.WriteAllText(file, "茶叶\r\n 茶叶 \r\n\r\n咖啡豆\r\n   \r\n\r\n茶叶\r\n");
         using (Ui ui = new Ui("旧词\t无\r\n"))
         {
-            ui.Click("buttonX1_Click");
-            Ui.Answer(file);
-            Ui.Wait(() => ui.Run(() => ui.Field<Label>("label9").Text) == "导入2个关键词");
+            Import(ui, file, 2);
             Assert.Equal(new[] { "茶叶|无", "咖啡豆|无" }, ui.Shown());
             Assert.Equal(new[] { "茶叶\t无", "咖啡豆\t无" }, File.ReadAllLines(Path.Combine(Ui.Data, "main.bin")));
             Assert.True(ui.Run(() => ui.Field<Control>("buttonX1").Enabled));
@@ -49,9 +57,7 @@ public class ImportTests
 
         using (Ui ui = new Ui("旧词\t已经执行\r\n", "旧词\t自然1\t0\twww.example.com\t1\r\n"))
         {
-            ui.Click("buttonX1_Click");
-            Ui.Answer(file);
-            Ui.Wait(() => ui.Run(() => ui.Field<Label>("label9").Text) == "导入2个关键词");
+            Import(ui, file, 2);
             Assert.Equal(new[] { "茶叶|无", "咖啡豆|无" }, ui.Shown());
             Assert.Empty(httpclass.baidu.maxsj);
         }
