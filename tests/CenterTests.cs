@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using baidusearch;
 using httpclass;
 using httpclass.model;
+using Newtonsoft.Json;
 using Xunit;
 
 public class CenterTests
@@ -48,19 +50,31 @@ public class CenterTests
         Assert.Equal(new[] { "完成1", "完成2" }, centers.MissionResult_Response.taskExecuteResults.Select(r => r.result));
     }
 
+    /// <summary>
+    /// 1001 keywords go up as two tasks, the second with its own single queue; an unreachable
+    /// center fails each upload and hands out no missions.
+    /// </summary>
     [Fact]
-    public void UnreachableCenterLeavesNoMissions()
+    public void UnreachableCenterFailsEachBatchAndHandsOutNothing()
     {
         string host = Environment.GetEnvironmentVariable("CENTER_HOST");
         Environment.SetEnvironmentVariable("CENTER_HOST", "http://127.0.0.1:9");
         try
         {
+            using (Ui ui = new Ui(string.Concat(Enumerable.Range(1, 1001).Select(i => "词" + i + "\t无\r\n"))))
+            {
+                Background(ui, "mission_send");
+                Assert.Equal("ok", Ui.Message());
+                Assert.Equal("第2个任务上传失败   共2个任务", ui.Run(() => ui.Field<Label>("label9").Text));
+            }
+            TaskModel last = JsonConvert.DeserializeObject<TaskModel>(File.ReadAllText("c:/json.txt"));
+            Assert.Equal(new[] { "词1001" }, last.taskQueues.Select(q => Uri.UnescapeDataString(q.customDatasStr)));
+
             centers node = new centers();
             node.init(12);
             node.getnewmissions();
             Assert.Null(centers.state_mission.datas);
             Assert.False(node.get_MissionName(12));
-            Assert.Null(node.sendrw("{}"));
         }
         finally
         {
