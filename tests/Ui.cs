@@ -21,6 +21,7 @@ public class Ui : IDisposable
 {
     public static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
     public static readonly string Data = Path.Combine(Application.StartupPath, "mydate");
+    static readonly HashSet<string> Served = new HashSet<string>();
     public lsmain Form;
 
     static string FindRoot(string dir)
@@ -33,7 +34,7 @@ public class Ui : IDisposable
     /// </summary>
     public static void Serve(string setting, string script)
     {
-        if (Environment.GetEnvironmentVariable(setting + "_TEST") != null) return;
+        if (!Served.Add(setting)) return;
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
         int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -41,7 +42,6 @@ public class Ui : IDisposable
         Process server = Process.Start(new ProcessStartInfo("python3", Path.Combine(Root, "stubs", script) + " " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
         AppDomain.CurrentDomain.DomainUnload += (s, e) => server.Kill();
         Environment.SetEnvironmentVariable(setting, "http://127.0.0.1:" + port);
-        Environment.SetEnvironmentVariable(setting + "_TEST", "1");
         Wait(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } });
     }
 
