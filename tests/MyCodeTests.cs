@@ -25,6 +25,9 @@ public class MyCodeTests
         string file = Temp();
         Assert.True(WithPath(Path.Combine(Ui.Root, "stubs") + ":/usr/bin:/bin", () => MyTools.RunCmd2("touch", file)));
         Assert.True(File.Exists(file));
+        // More output than a pipe holds must not keep cmd from exiting.
+        System.Threading.Tasks.Task<bool> loud = System.Threading.Tasks.Task.Run(() => WithPath(Path.Combine(Ui.Root, "stubs") + ":/usr/bin:/bin", () => MyTools.RunCmd2("seq", "1 100000")));
+        Assert.True(loud.Wait(30000) && loud.Result);
     }
 
     [Fact]

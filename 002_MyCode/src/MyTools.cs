@@ -35,6 +35,9 @@ namespace MyCode
                     myPro.StartInfo.RedirectStandardError = true;//重定向标准错误输出
                     myPro.StartInfo.CreateNoWindow = true;//不显示程序窗口
                     myPro.Start();//启动了程序     
+                    // Output and errors are read as they come, so a full pipe cannot stop cmd.
+                    myPro.BeginOutputReadLine();
+                    myPro.BeginErrorReadLine();
                     //向cmd窗口发送输入信息 其中&exit是向cmd窗口发送exit命令并执行（收工）
                     string strInput = string.Format("\"{0}\" {1} {2}", cmdExe, cmdStr, "&exit");
                     // The trailing &exit makes cmd quit after the command, so WaitForExit below
@@ -72,13 +75,14 @@ namespace MyCode
                 processStartInfo.FileName = exeName;
                 //参数
                 processStartInfo.Arguments = o;
-                //启动
-                Process process = Process.Start(processStartInfo);
-
-                process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                process.StartInfo.UseShellExecute = false;
+                processStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                processStartInfo.UseShellExecute = false;
                 //是否显示窗口
-                process.StartInfo.CreateNoWindow = true;
+                processStartInfo.CreateNoWindow = true;
+                //启动
+                using (Process process = Process.Start(processStartInfo))
+                {
+                }
                 
             }
             catch (System.Exception e)
