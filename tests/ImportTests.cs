@@ -63,12 +63,19 @@ public class ImportTests
         }
     }
 
-    [Fact]
-    public void UnreadableSpreadsheetSaysTryAgain()
+    /// <summary>
+    /// A spreadsheet that is not one, or a text file held open by another program, is reported and
+    /// the old list is kept.
+    /// </summary>
+    [Theory]
+    [InlineData(".xls")]
+    [InlineData(".txt")]
+    public void UnreadableFileSaysTryAgain(string ext)
     {
-        string file = Temp(".xls");
+        string file = Temp(ext);
         File.WriteAllText(file, "这不是表格");
         using (Ui ui = new Ui("旧词\t无\r\n"))
+        using (ext == ".txt" ? new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None) : null)
         {
             ui.Click("buttonX1_Click");
             Ui.Answer(file);

@@ -104,11 +104,12 @@ public class QueryTests
     }
 
     /// <summary>
-    /// A page of 2600 characters or fewer is a failed fetch and the keyword stays 无; a page with no
-    /// result list is read once for promoted entries and not fetched again.
+    /// A page of 2600 characters or fewer is a failed fetch and the keyword stays 无, as it does when
+    /// the second fetch fails; a page with no result list is read once for promoted entries and not
+    /// fetched again; a pei result with no redirect link is ranked by its shown address.
     /// </summary>
     [Fact]
-    public void ShortAndVerificationPagesAreNotRanked()
+    public void ShortFailedAndVerificationPagesAreNotRanked()
     {
         Dictionary<string, int> asked = new Dictionary<string, int>();
         TcpListener server = new TcpListener(IPAddress.Loopback, 0);
@@ -122,10 +123,14 @@ public class QueryTests
                 using (client)
                 {
                     StreamReader reader = new StreamReader(client.GetStream());
-                    string word = reader.ReadLine().Contains(Uri.EscapeDataString("验证")) ? "验证" : "短";
+                    string request = reader.ReadLine();
+                    string word = new[] { "验证", "短", "断", "无链" }.First(w => request.Contains(Uri.EscapeDataString(w)));
                     while (reader.ReadLine() != "") { }
                     lock (asked) asked[word] = asked.TryGetValue(word, out int n) ? n + 1 : 1;
-                    byte[] page = Encoding.UTF8.GetBytes("<html><body>" + (word == "验证" ? new string('验', 3000) : "短") + "</body></html>");
+                    if (word == "断" && asked[word] == 2) continue;
+                    string body = word == "验证" ? new string('验', 3000) : word == "短" ? "短"
+                        : "<div id=\"content_left\"><div id=\"1\" class=\"result\"><h3>站点B</h3><span>www.site-b.com/x.html</span></div></div>" + new string('页', 3000);
+                    byte[] page = Encoding.UTF8.GetBytes("<html><body>" + body + "</body></html>");
                     byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
                     client.GetStream().Write(head, 0, head.Length);
                     client.GetStream().Write(page, 0, page.Length);
@@ -136,15 +141,17 @@ public class QueryTests
         Environment.SetEnvironmentVariable("BAIDU_HOST", address);
         try
         {
-            using (Ui ui = new Ui("短\t无\r\n验证\t无\r\n"))
+            using (Ui ui = new Ui("短\t无\r\n验证\t无\r\n断\t无\r\n无链\t无\r\n", pei: "site-b"))
             {
                 ui.Click("buttonX2_Click");
                 Assert.Equal("完成 ", Ui.Message());
                 ui.Click("buttonx4_Click");
-                Assert.Equal(new[] { "短|无", "验证|已经执行" }, ui.Shown());
+                Assert.Equal(new[] { "短|无", "验证|已经执行", "断|无", "无链|已经执行" }, ui.Shown());
                 Assert.False(baidu.maxsj.ContainsKey("短"));
                 Assert.Empty(baidu.maxsj["验证"].tiaoshu);
                 Assert.Equal(1, asked["验证"]);
+                Assert.Equal(2, asked["断"]);
+                Assert.Equal(new[] { "自然1 www.site-b.com/x.html" }, Ranks("无链", 0).Select(m => m.pm + " " + m.url));
             }
         }
         finally

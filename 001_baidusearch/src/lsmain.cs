@@ -951,6 +951,7 @@ namespace baidusearch
                 myexcel = NPOIHelp.readfile(path);
                 if (myexcel == null)
                 {
+                    this.Invoke(new Action(() => buttonX1.Enabled = true));
                     return;
                 }
                 klist = null;
@@ -1083,6 +1084,8 @@ namespace baidusearch
         /// </summary>
         public void getfiles(string path)
         {
+            // A file that cannot be read puts the old list back.
+            DataTable oldlist = klist;
             try
             {
 
@@ -1114,9 +1117,14 @@ namespace baidusearch
                     buttonX1.Enabled = true;
                 }));
             }
-            catch
+            catch (Exception ex1)
             {
-
+                klist = oldlist;
+                this.Invoke(new Action(() =>
+                {
+                    buttonX1.Enabled = true;
+                    MessageBox.Show("在试一次" + ex1.ToString());
+                }));
             }
         }
 
@@ -1694,7 +1702,11 @@ namespace baidusearch
 
                                     data = download(rw1[0].ToString(), "");
 
-                                    get_zrpm2015(data, rw1[0].ToString());
+                                    // A failed second fetch puts the row back to "无" for the next run.
+                                    if (data == null)
+                                        rw1[1] = "无";
+                                    else
+                                        get_zrpm2015(data, rw1[0].ToString());
                                 }
                             }
 
@@ -1803,12 +1815,13 @@ namespace baidusearch
 
                     }
                     // With a pei marker loaded, a div containing it gets its real address from the
-                    // redirect behind its first baidu link, not from the visible text.
+                    // redirect behind its first baidu link, not from the visible text. A div with no
+                    // such link is read like the others below.
                     if (pei != "")
                     {
                         string html = "";
                         html = nn.InnerHtml;
-                        if (html.IndexOf(pei) > 0)
+                        if (html.IndexOf(pei) > 0 && zhengze(html, @"http://www.baidu.com/link.*?\" + "\"") != "")
                         {
                             html = zhengze(html, @"http://www.baidu.com/link.*?\" + "\"");
                             // The pattern captures up to and including the closing double quote,
@@ -1869,9 +1882,9 @@ namespace baidusearch
             StringBuilder sb22 = new StringBuilder();
             string url;
             if (al == "ald")
-                url = "https://www.baidu.com/s?wd=" + Uri.EscapeUriString(keywords) + "&rn=" + pnage + "&pn=0&tn=baidulocal";
+                url = "https://www.baidu.com/s?wd=" + Uri.EscapeDataString(keywords) + "&rn=" + pnage + "&pn=0&tn=baidulocal";
             else
-                url = "https://www.baidu.com/s?wd=" + Uri.EscapeUriString(keywords) + "&rn=" + pnage + "&pn=0";
+                url = "https://www.baidu.com/s?wd=" + Uri.EscapeDataString(keywords) + "&rn=" + pnage + "&pn=0";
             sb22.Append("Connection:Keep-Alive\r\n");
             sb22.Append("Accept:*/*\r\n");
             sb22.Append("User-Agent:Mozilla/5.0 (Windows NT 5.1) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/41.0.2272.101 Safari/537.36\r\n");
@@ -1991,8 +2004,9 @@ namespace baidusearch
                         MessageBox.Show("导出成功");
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.ToString());
                 }
         }
 
