@@ -1821,9 +1821,8 @@ namespace baidusearch
                     {
                         string html = "";
                         html = nn.InnerHtml;
-                        if (html.IndexOf(pei) > 0 && zhengze(html, @"http://www.baidu.com/link.*?\" + "\"") != "")
+                        if (html.IndexOf(pei) > 0 && (html = zhengze(html, @"http://www.baidu.com/link.*?\" + "\"")) != "")
                         {
-                            html = zhengze(html, @"http://www.baidu.com/link.*?\" + "\"");
                             // The pattern captures up to and including the closing double quote,
                             // and this drops that quote.
                             html = html.Substring(0, html.Length - 1);
