@@ -9,7 +9,7 @@ baidu=$!
 python3 stubs/taskcenter/center_stub.py 8090 &
 center=$!
 trap 'kill $baidu $center' EXIT
-cd 001_baidusearch/bin/Debug/net48
+cd baidusearch/bin/Debug/net48
 # The folder c: here stands in for drive C:.
 mkdir -p c:
 BAIDU_HOST=http://127.0.0.1:8089 CENTER_HOST=http://127.0.0.1:8090 MONO_IOMAP=all PATH="$root/stubs:$PATH" \
