@@ -28,7 +28,7 @@ namespace baidusearch
         [DllImport("user32.dll", EntryPoint = "GetClassLong", CharSet = CharSet.Auto)]
         public static extern int GetClassLong(IntPtr hwnd, int nIndex);
 
-        private const int CS_DropSHADOW = 0x20000;
+        private const int CS_DROPSHADOW = 0x20000;
         private const int GCL_STYLE = (-26);
 
         private DevComponents.DotNetBar.PanelEx panelEx1;
@@ -846,7 +846,7 @@ namespace baidusearch
         /// Builds one column per table column and appends the index to each name, for example
         /// "keyword0", so column names stay unique.
         /// </summary>
-        private void getheaders(DataTable mxx)
+        private void getheaders(DataTable table)
         {
             supergrid.PrimaryGrid.VirtualMode = false;
             supergrid.PrimaryGrid.DataSource = null;
@@ -854,17 +854,17 @@ namespace baidusearch
             {
                 supergrid.PrimaryGrid.Columns.Clear();
             }
-            klist = mxx;
-            DevComponents.DotNetBar.SuperGrid.GridColumn[] bio = new DevComponents.DotNetBar.SuperGrid.GridColumn[mxx.Columns.Count];
+            klist = table;
+            DevComponents.DotNetBar.SuperGrid.GridColumn[] columns = new DevComponents.DotNetBar.SuperGrid.GridColumn[table.Columns.Count];
             try
             {
-                for (int x = 0; x < mxx.Columns.Count; x++)
+                for (int x = 0; x < table.Columns.Count; x++)
                 {
-                    bio[x] = new DevComponents.DotNetBar.SuperGrid.GridColumn();
-                    bio[x].DataPropertyName = mxx.Columns[x].ColumnName;
-                    bio[x].HeaderText = mxx.Columns[x].ColumnName.ToString();
-                    bio[x].Name = mxx.Columns[x].ColumnName.ToString() + x.ToString();
-                    supergrid.PrimaryGrid.Columns.Add(bio[x]);
+                    columns[x] = new DevComponents.DotNetBar.SuperGrid.GridColumn();
+                    columns[x].DataPropertyName = table.Columns[x].ColumnName;
+                    columns[x].HeaderText = table.Columns[x].ColumnName.ToString();
+                    columns[x].Name = table.Columns[x].ColumnName.ToString() + x.ToString();
+                    supergrid.PrimaryGrid.Columns.Add(columns[x]);
                 }
             }
             catch (Exception ex)
@@ -996,13 +996,13 @@ namespace baidusearch
         DataTable suntjtable()
         {//创建一个表格
 
-            DataTable user = new DataTable("tcb");
-            DataColumn userid = new DataColumn("stat", typeof(string));
-            DataColumn tjcount1 = new DataColumn("keyword", typeof(string));
+            DataTable table = new DataTable("tcb");
+            DataColumn statColumn = new DataColumn("stat", typeof(string));
+            DataColumn keywordColumn = new DataColumn("keyword", typeof(string));
 
-            user.Columns.AddRange(new DataColumn[] { tjcount1, userid });
-            user.PrimaryKey = new DataColumn[] { user.Columns["col4"] };
-            return user;
+            table.Columns.AddRange(new DataColumn[] { keywordColumn, statColumn });
+            table.PrimaryKey = new DataColumn[] { table.Columns["col4"] };
+            return table;
         }
 
 
@@ -1074,9 +1074,9 @@ namespace baidusearch
         /// </summary>
         void CeateTabletj(string showword , string url = "")
         {//向表格内增加信息
-            DataRow newmenue = klist.NewRow();
-            newmenue.ItemArray = new object[] { showword, "无" };
-            klist.Rows.Add(newmenue);
+            DataRow newrow = klist.NewRow();
+            newrow.ItemArray = new object[] { showword, "无" };
+            klist.Rows.Add(newrow);
         }
         /// <summary>
         /// Imports one keyword per line of a text file in the system ANSI code page. Unlike the
@@ -1156,7 +1156,7 @@ namespace baidusearch
             MinimizeBox = true;
             // Adds the drop-shadow bit to the window class style. A borderless form otherwise has
             // no shadow, and the change affects every window created from this class.
-            SetClassLong(Handle, GCL_STYLE, GetClassLong(Handle, GCL_STYLE) | CS_DropSHADOW);//本句话是关键。 
+            SetClassLong(Handle, GCL_STYLE, GetClassLong(Handle, GCL_STYLE) | CS_DROPSHADOW);//本句话是关键。 
             timer1.Enabled = false;
             timer1.Interval = 800;
             pages.Items.Add("只首页");
@@ -1199,9 +1199,9 @@ namespace baidusearch
                 // ignored.
                 if (jjj.Length == 2)
                 {
-                    DataRow newmenue = klist.NewRow();
-                    newmenue.ItemArray = new object[] { jjj[0], jjj[1] };
-                    klist.Rows.Add(newmenue);
+                    DataRow newrow = klist.NewRow();
+                    newrow.ItemArray = new object[] { jjj[0], jjj[1] };
+                    klist.Rows.Add(newrow);
                 }
 
             }
@@ -1421,25 +1421,25 @@ namespace baidusearch
         /// </summary>
         private void mission_send()
         {
-            centers wykWy = new centers();
-            wykWy.init(12);
+            centers center = new centers();
+            center.init(12);
 
             ArrayList tempkeys = new ArrayList();
             foreach (DataRow rw in klist.Rows)
             {
                 tempkeys.Add(rw[0].ToString());
             }
-            TaskModel aaaa = new TaskModel();
-            aaaa.taskType = 1;
-            aaaa.applicationId = 12; aaaa.executeAddress = "北京";
-            aaaa.executeLiveEnd = DateTime.Now.AddDays(5).ToString("yyyy-MM-dd");
-            aaaa.executeLiveStart = DateTime.Now.ToString("yyyy-MM-dd");
-            aaaa.filterIp = "127.0.0.1,127.0.0.2";
-            aaaa.sessionId = centers.user_state.sessionId;
-            aaaa.uploadTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            aaaa.userId = centers.user_state.userId;
-            aaaa.customDatasStr = "";
-            aaaa.taskName = "chakeyword_" + centers.user_state.userId + "_" + DateTime.Now.ToString("yyyy-MM-dd");
+            TaskModel task = new TaskModel();
+            task.taskType = 1;
+            task.applicationId = 12; task.executeAddress = "北京";
+            task.executeLiveEnd = DateTime.Now.AddDays(5).ToString("yyyy-MM-dd");
+            task.executeLiveStart = DateTime.Now.ToString("yyyy-MM-dd");
+            task.filterIp = "127.0.0.1,127.0.0.2";
+            task.sessionId = centers.user_state.sessionId;
+            task.uploadTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            task.userId = centers.user_state.userId;
+            task.customDatasStr = "";
+            task.taskName = "chakeyword_" + centers.user_state.userId + "_" + DateTime.Now.ToString("yyyy-MM-dd");
             List<TaskQueues> listmission = new List<TaskQueues>();
             string tempstr = "";
 
@@ -1474,21 +1474,21 @@ namespace baidusearch
                     if (testarray.Count == 5 || i == kkey.Count - 1)
                     {
 
-                        TaskQueues aa = new TaskQueues();
-                        aa.executeCount = 1;
-                        aa.executeHours = DateTime.Now.Hour;
-                        aa.executePercentage = 0.5;
-                        aa.customDatasStr = centers.gl_Encode(string.Join(",", testarray.ToArray(typeof(string)) as string[]));
-                        aa.executeDate = DateTime.Now.ToString("yyyy-MM-dd");
-                        listmission.Add(aa);
+                        TaskQueues queue = new TaskQueues();
+                        queue.executeCount = 1;
+                        queue.executeHours = DateTime.Now.Hour;
+                        queue.executePercentage = 0.5;
+                        queue.customDatasStr = centers.gl_Encode(string.Join(",", testarray.ToArray(typeof(string)) as string[]));
+                        queue.executeDate = DateTime.Now.ToString("yyyy-MM-dd");
+                        listmission.Add(queue);
                         testarray = new ArrayList();
 
                     }
                 }
-                aaaa.taskQueues = listmission;
-                tempstr = centers.gl_ObjectToJson(aaaa);
+                task.taskQueues = listmission;
+                tempstr = centers.gl_ObjectToJson(task);
                 File.WriteAllText("c:\\json.txt", tempstr, Encoding.UTF8);
-                tempstr = wykWy.sendrw(tempstr);
+                tempstr = center.sendrw(tempstr);
                 // Appending "___" keeps the reply a non-null string for the Contains checks, even
                 // when sendrw returns null.
                 tempstr += "___";
@@ -1593,8 +1593,8 @@ namespace baidusearch
         }
         void conlink()
         {
-            centers wykWy = new centers();
-            wykWy.init(12);
+            centers center = new centers();
+            center.init(12);
             ArrayList tempkeys = new ArrayList();
             StringBuilder sbstr = new StringBuilder();
 
@@ -1605,9 +1605,9 @@ namespace baidusearch
 
             }
             sbstr.Remove(sbstr.Length - 1, 1);
-            string chuli = wykWy.getrw();
+            string chuli = center.getrw();
             MessageBox.Show(chuli);
-            chuli = wykWy.getstrrw(chuli);
+            chuli = center.getstrrw(chuli);
             MessageBox.Show(chuli);
         }
 
@@ -1971,11 +1971,11 @@ namespace baidusearch
                     {
                         string str1 = osfDialog.FileName;
                         DataTable dt = new DataTable("tcb");
-                        DataColumn userid = new DataColumn("关键词", typeof(string));
-                        DataColumn username = new DataColumn("网址", typeof(string));
-                        DataColumn bbb = new DataColumn("pc排名", typeof(string));
-                        DataColumn ccc = new DataColumn("移动排名", typeof(string));
-                        dt.Columns.AddRange(new DataColumn[] { userid, username, bbb, ccc });
+                        DataColumn keywordColumn = new DataColumn("关键词", typeof(string));
+                        DataColumn urlColumn = new DataColumn("网址", typeof(string));
+                        DataColumn pcColumn = new DataColumn("pc排名", typeof(string));
+                        DataColumn mobileColumn = new DataColumn("移动排名", typeof(string));
+                        dt.Columns.AddRange(new DataColumn[] { keywordColumn, urlColumn, pcColumn, mobileColumn });
                         foreach (DataRow aa in klist.Rows)
                         {
                             DataRow bb = dt.NewRow();
@@ -2058,8 +2058,8 @@ namespace baidusearch
             {
                 timer1.Enabled = false;
             }));
-            centers aa = new centers();
-            aa.init(12);
+            centers center = new centers();
+            center.init(12);
             string bz = "fsadfsadfafaaaaa";
 
             // Each received queue entry is answered with the marker plus the current time.
@@ -2070,7 +2070,7 @@ namespace baidusearch
                 {
                     break;
                 }
-                aa.getnewmissions();
+                center.getnewmissions();
                 if (centers.state_mission.datas == null)
                 {
                     this.Invoke(new Action(delegate ()
@@ -2084,7 +2084,7 @@ namespace baidusearch
                     {
                         foreach (zidata rw in centers.state_mission.datas)
                         {
-                            aa.send_Result(bz+DateTime.Now.ToString(), rw.taskQueueId, 12);
+                            center.send_Result(bz+DateTime.Now.ToString(), rw.taskQueueId, 12);
                         }
                     }
                     this.Invoke(new Action(delegate ()
@@ -2100,10 +2100,10 @@ namespace baidusearch
 
         private void buttonX8_Click(object sender, EventArgs e)
         {
-            centers aa = new centers();
-            aa.init(12);
+            centers center = new centers();
+            center.init(12);
 
-            if (aa.get_MissionName(12))
+            if (center.get_MissionName(12))
             {
                 int ning = (centers.MissionName_Response.Get_MissionAllName().Count);
                 MessageBox.Show(centers.MissionName_Response.taskNameList.Count.ToString());
@@ -2112,16 +2112,16 @@ namespace baidusearch
 
         private void buttonX9_Click(object sender, EventArgs e)
         {
-            centers aa = new centers();
-            aa.init(12);
+            centers center = new centers();
+            center.init(12);
 
-            if (aa.get_MissionName(12))
+            if (center.get_MissionName(12))
             {
                 centers.MissionName_Response.Get_MissionAllName();
-                aa.Get_Mission(centers.MissionName_Response.taskNameList[0].taskId, 1, 1000, 12);
-                foreach (taskNameList_model aaaa in centers.MissionName_Response.taskNameList)
+                center.Get_Mission(centers.MissionName_Response.taskNameList[0].taskId, 1, 1000, 12);
+                foreach (taskNameList_model taskName in centers.MissionName_Response.taskNameList)
                 {
-                    aa.Get_Mission(aaaa.taskId, 1, 1000, 12);
+                    center.Get_Mission(taskName.taskId, 1, 1000, 12);
                     int ning = (centers.MissionName_Response.Get_MissionAllName().Count);
                     if (centers.MissionResult_Response.taskExecuteResults.Count > 0)
                         MessageBox.Show(centers.MissionResult_Response.taskExecuteResults.Count.ToString());
@@ -2136,8 +2136,8 @@ namespace baidusearch
         /// </summary>
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string steamApplicationsDir = System.Windows.Forms.Application.StartupPath + "\\导入格式示例";
-            System.Diagnostics.Process.Start("explorer.exe", steamApplicationsDir);
+            string sampleDir = System.Windows.Forms.Application.StartupPath + "\\导入格式示例";
+            System.Diagnostics.Process.Start("explorer.exe", sampleDir);
         }
     }
 }
