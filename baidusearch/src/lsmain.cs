@@ -746,7 +746,6 @@ namespace baidusearch
 
                 DevComponents.DotNetBar.SuperGrid.GridColumn col1 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
                 DevComponents.DotNetBar.SuperGrid.GridColumn col2 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
-                DevComponents.DotNetBar.SuperGrid.GridColumn col3 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
 
 
                 col1.DataPropertyName = "keyword";
@@ -759,11 +758,6 @@ namespace baidusearch
                 col2.HeaderText = "状态";
 
                 col2.Name = "Column2";
-
-                col3.DataPropertyName = "url";
-
-                col3.HeaderText = "对应网址";
-                col3.Name = "网址";
 
                 supergrid.PrimaryGrid.Columns.Add(col1);
                 supergrid.PrimaryGrid.Columns.Add(col2);
@@ -794,7 +788,6 @@ namespace baidusearch
             DevComponents.DotNetBar.SuperGrid.GridColumn col1 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn col2 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn col3 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
-            DevComponents.DotNetBar.SuperGrid.GridColumn col4 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn col5 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn col6 = new DevComponents.DotNetBar.SuperGrid.GridColumn();
 
@@ -814,12 +807,6 @@ namespace baidusearch
             col3.HeaderText = "百度pc";
 
             col3.Name = "Column3";
-
-            col4.DataPropertyName = "lianjie";
-            col4.DefaultNewRowCellValue = "无";
-            col4.HeaderText = "百度pc";
-
-            col4.Name = "Column4";
 
             col5.DataPropertyName = "lianjie";
             col5.DefaultNewRowCellValue = "无";
@@ -862,8 +849,8 @@ namespace baidusearch
                 {
                     columns[x] = new DevComponents.DotNetBar.SuperGrid.GridColumn();
                     columns[x].DataPropertyName = table.Columns[x].ColumnName;
-                    columns[x].HeaderText = table.Columns[x].ColumnName.ToString();
-                    columns[x].Name = table.Columns[x].ColumnName.ToString() + x.ToString();
+                    columns[x].HeaderText = table.Columns[x].ColumnName;
+                    columns[x].Name = table.Columns[x].ColumnName + x.ToString();
                     supergrid.PrimaryGrid.Columns.Add(columns[x]);
                 }
             }
@@ -1014,7 +1001,6 @@ namespace baidusearch
         {
 
             GridRow row = e.GridRow;
-            GridPanel panel = e.GridPanel;
             int index = row.Index;
             string s11 = "";
             if (style == "")
@@ -1089,13 +1075,11 @@ namespace baidusearch
             try
             {
 
-                double tempc = 0;
                 klist = null;
                 klist = suntjtable();
                 keys.Clear();
                 foreach (string line in File.ReadLines(path, Encoding.Default))
                 {
-                    tempc += 1;
                     // Duplicates are checked after trimming, so " a" and "a" store "a" once. The
                     // first blank line is recorded as a key and then skipped, which also skips
                     // later blank lines.
@@ -1338,7 +1322,7 @@ namespace baidusearch
 
                     httpclass.paimingmodel cc1 = new httpclass.paimingmodel();
                     cc1.pm = jjj[1];
-                    cc1.style = int.Parse(jjj[2].ToString());
+                    cc1.style = int.Parse(jjj[2]);
                     cc1.url = jjj[3];
                     // An empty url is loaded as "nonono", so a reloaded entry never carries an
                     // empty address.
@@ -1346,7 +1330,7 @@ namespace baidusearch
                     {
                         cc1.url = "nonono";
                     }
-                    cc1.wz = int.Parse(jjj[4].ToString());
+                    cc1.wz = int.Parse(jjj[4]);
                     if (!httpclass.baidu.maxsj.ContainsKey(jjj[0]))
                     {
                         httpclass.cinei tempcc = new httpclass.cinei();
@@ -1777,12 +1761,10 @@ namespace baidusearch
             // selected. Non-numeric ids compare false and never reach int.Parse below.
             HtmlNodeCollection pathlist = hml1.DocumentNode.SelectNodes("//div[@id<=50]");
             ArrayList lx = new ArrayList();
-            ArrayList lx1 = new ArrayList();
             winhttp win3 = new winhttp();
             string urlreturnstr = "";
             int pm = 0;
             string text = "";
-            string href = "";
             if (pathlist != null)
             {
                 foreach (HtmlNode nn in pathlist)
@@ -1794,12 +1776,10 @@ namespace baidusearch
                     text = "非合作";
 
                     pm = int.Parse(nn.Id);
-                    // href stays "" throughout, so a missing class or mu attribute reads as an
-                    // empty string.
-                    if (Regex.IsMatch(nn.GetAttributeValue("class", href), @"result-op"))
+                    if (Regex.IsMatch(nn.GetAttributeValue("class", ""), @"result-op"))
                     {
                         text = "合作";
-                        urlreturnstr = nn.GetAttributeValue("mu", href);
+                        urlreturnstr = nn.GetAttributeValue("mu", "");
                         if (urlreturnstr != "")
                         {
 
@@ -1819,14 +1799,13 @@ namespace baidusearch
                     // such link is read like the others below.
                     if (pei != "")
                     {
-                        string html = "";
-                        html = nn.InnerHtml;
+                        string html = nn.InnerHtml;
                         if (html.IndexOf(pei) > 0 && (html = zhengze(html, @"http://www.baidu.com/link.*?\" + "\"")) != "")
                         {
                             // The pattern captures up to and including the closing double quote,
                             // and this drops that quote.
                             html = html.Substring(0, html.Length - 1);
-                            string url = win3.sun_winhttpheader(href + html, null, null, 3000);
+                            string url = win3.sun_winhttpheader(html, null, null, 3000);
                             // A reply with "ttp:" after its first character is used as the address
                             // as it stands. Otherwise the address is read from a URL='...'
                             // fragment.
@@ -1920,7 +1899,7 @@ namespace baidusearch
             //写出列名称
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                data += dt.Columns[i].ColumnName.ToString();
+                data += dt.Columns[i].ColumnName;
                 if (i < dt.Columns.Count - 1)
                 {
                     data += ",";
@@ -2105,7 +2084,7 @@ namespace baidusearch
 
             if (center.get_MissionName(12))
             {
-                int ning = (centers.MissionName_Response.Get_MissionAllName().Count);
+                centers.MissionName_Response.Get_MissionAllName();
                 MessageBox.Show(centers.MissionName_Response.taskNameList.Count.ToString());
             }
         }
@@ -2122,7 +2101,7 @@ namespace baidusearch
                 foreach (taskNameList_model taskName in centers.MissionName_Response.taskNameList)
                 {
                     center.Get_Mission(taskName.taskId, 1, 1000, 12);
-                    int ning = (centers.MissionName_Response.Get_MissionAllName().Count);
+                    centers.MissionName_Response.Get_MissionAllName();
                     if (centers.MissionResult_Response.taskExecuteResults.Count > 0)
                         MessageBox.Show(centers.MissionResult_Response.taskExecuteResults.Count.ToString());
 

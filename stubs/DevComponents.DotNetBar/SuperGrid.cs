@@ -35,7 +35,6 @@ namespace DevComponents.DotNetBar.SuperGrid
 
     public class GridVirtualRowEventArgs : EventArgs
     {
-        public GridPanel GridPanel;
         public GridRow GridRow;
     }
 
@@ -126,7 +125,7 @@ namespace DevComponents.DotNetBar.SuperGrid
                 {
                     row.Cells.Add(new GridCell { Value = column.DefaultNewRowCellValue });
                 }
-                owner.RaiseLoadVirtualRow(new GridVirtualRowEventArgs { GridPanel = this, GridRow = row });
+                owner.RaiseLoadVirtualRow(new GridVirtualRowEventArgs { GridRow = row });
                 loaded[index] = row;
             }
             return row;
